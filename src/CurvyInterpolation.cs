@@ -1,0 +1,10 @@
+/// <summary>
+/// Linear is 0, the default; it joins points with straight segments.
+/// </summary>
+public enum CurvyInterpolation
+{
+    Linear,
+    CatmulRom,
+    TCB,
+    Bezier
+}

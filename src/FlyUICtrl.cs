@@ -128,7 +128,7 @@ public class FlyUICtrl : MonoBehaviour
         {
             iTween.RotateTo(this.gamePlane.gameObject, iTween.Hash(new object[]
 				{
-					"Z",
+					"z",
 					0,
 					"time",
 					0.5,
@@ -345,9 +345,11 @@ public class FlyUICtrl : MonoBehaviour
 
     private void OnBarDown(tk2dButton evt)
     {
+        this.isBarCtrling = true;
     }
 
     private void OnBarUp(tk2dButton evt)
     {
+        this.isBarCtrling = false;
     }
 }

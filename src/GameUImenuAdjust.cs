@@ -24,7 +24,7 @@ public class GameUImenuAdjust : MonoBehaviour {
 	void Start () {
         SetNormalStateMenu();
 
-        if (menuType == MenuType.Stop)
+        if (menuType == MenuType.Pause)
         {
             // Only these six menu types register with the manager; any other value lays out its
             // buttons but is never registered.

@@ -44,9 +44,7 @@ public class LevelTimeManager : MonoBehaviour {
         {
             for (int i = 0; i < gameTimeArray.Length; ++i)
             {
-                // Each iteration reads the last element before it is doubled, so the last one is
-                // doubled only once, on the final pass.
-                gameTimeArray[i] = gameTimeArray[gameTimeArray.Length - 1] * 2;
+                gameTimeArray[i] = gameTimeArray[i] * 2;
             }
         }
         // A scene instance that wakes replaces any earlier one.

@@ -89,7 +89,7 @@ public class ThirdCameraCtrl : MonoBehaviour {
 		}
 			if (isfrist == false)
 			{
-				if (lookTarget.GetComponent<plane>().state == PlaneState.Flying)
+				if (lookTarget.GetComponent<plane>().state == PlaneState.Flight)
 				{
 					// Closes a fraction of the gap each step, e.g. 2 × 0.02 s = 4% per step.
 					transform.position = Vector3.Lerp(transform.position,followCube.transform.position,Time.fixedDeltaTime*2);

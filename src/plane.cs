@@ -595,6 +595,7 @@ public partial class plane : MonoBehaviour {
             nowMaxAngle = maxAngle * ((1-  (rigidbody.velocity.magnitude/flySpeedMax)));
             // After the touchdown timer, a front wheel resting on anything outside layer 9 marks
             // the landing as missed.
+            deatroyTime -= Time.deltaTime;
             if (deatroyTime < 0)
             {
                 if (fw1.isGrounded)

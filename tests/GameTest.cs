@@ -31,9 +31,13 @@ public abstract class GameTest : IDisposable
         Game.Register(debugVersion);
     }
 
+    /// <summary>
+    /// No script may have thrown along the way.
+    /// </summary>
     public void Dispose()
     {
         File.Delete(prefs);
+        Assert.Equal(0, EngineHost.exceptionCount);
     }
 
     protected static void Do(params string[] commands)
@@ -86,6 +90,7 @@ public abstract class GameTest : IDisposable
         Plane.transform.rotation = Quaternion.Euler(0, heading, 0);
         Plane.state = PlaneState.Flight;
         Plane.flySpeed = speed;
+        Plane.fallSpeed = 0;
     }
 
     protected static string Output(Action action)

@@ -127,6 +127,7 @@ namespace UnityEngine
             foreach (GameObject g in live.ToArray())
             {
                 g.destroyed = true;
+                g.components.ForEach(c => c.destroyed = true);
             }
             live.Clear();
             destroyQueue.Clear();

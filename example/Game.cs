@@ -442,7 +442,8 @@ public static class Game
                 s.linecastLayer = 1 << 9;
             });
         });
-        Add<ParticalCtrl>(Make("stopHere", stop.transform), p =>
+        Make("stopHere", stop.transform);
+        Add<ParticalCtrl>(Make("StopParticle", stop.transform), p =>
         {
             Renderer(p.gameObject);
             p.stoppoint = stopTarget;

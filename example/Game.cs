@@ -91,9 +91,13 @@ public static class Game
         return Add<tk2dButton>(Sprite(Make(name, parent, x, y), sprite));
     }
 
-    static tk2dTextMesh Text(string name, Transform parent, float x, float y)
+    static tk2dTextMesh Text(string name, Transform parent, float x, float y, string text = "")
     {
-        return Add<tk2dTextMesh>(Make(name, parent, x, y));
+        return Add<tk2dTextMesh>(Make(name, parent, x, y), t =>
+        {
+            t.text = text;
+            t.Commit();
+        });
     }
 
     static BoxCollider Box(GameObject go, bool trigger = false)
@@ -341,8 +345,8 @@ public static class Game
         ui.cabin2 = Sprite(Make("Cabin2", r), "t_cabin2").GetComponent<tk2dSprite>();
         ui.ragder = Sprite(Make("Radar", r, -330, 170), "t_radar");
         ui.timetext = Text("Time", r, 0, 210);
-        ui.flash = Add<Flash>(Make("Flash", r), f => f.image = Add<tk2dSprite>(f.gameObject, s => s.color = Color.clear));
-        ui.blackMasker = Add<Flash>(Make("BlackMask", r), f => f.image = Add<tk2dSprite>(f.gameObject, s => s.color = Color.clear));
+        ui.flash = Add<Flash>(Sprite(Make("Flash", r), "t_white"), Flash);
+        ui.blackMasker = Add<Flash>(Sprite(Make("BlackMask", r), "t_black"), Flash);
         Add<SpeedGraduation>(Make("Speed", r, -300, 0), s => s.speedValueText = Text("SpeedText", s.transform, 0, 0));
         Add<HightGraduation>(Make("Height", r, 300, 0), s => s.speedValueText = Text("HeightText", s.transform, 0, 0));
         Add<RokerBgCtrl>(Sprite(Make("Horizon", r, 0, 0), "t_horizon"));
@@ -383,9 +387,15 @@ public static class Game
 
     /// <summary>
     /// A level: an island with a runway (layer 9) in the sea, the plane on the runway facing +z, a
-    /// ring ahead on the climb-out, a lighthouse to photograph off to the left, landing back on
+    /// ring ahead on the climb-out, a lighthouse to photograph beyond it on the left, landing back on
     /// the far end of the runway last; the camera, stick, hints, wind and an obstacle tower.
     /// </summary>
+    static void Flash(Flash flash)
+    {
+        flash.image = flash.GetComponent<tk2dSprite>();
+        flash.image.color = Color.clear;
+    }
+
     static GameObject Level(int level)
     {
         GameObject root = Make("Level" + level);
@@ -415,7 +425,7 @@ public static class Game
         });
         Add<RingHere>(Make("RingHere", ring.transform), h => h.mission = ringTarget);
 
-        GameObject lighthouse = Make("Lighthouse", r, -500, 40, 1500);
+        GameObject lighthouse = Make("Lighthouse", r, -250, 40, 2300);
         GameMissonTarget photo = Add<GameMissonTarget>(lighthouse, t =>
         {
             t.targetName = "FlyPoint";
@@ -453,10 +463,8 @@ public static class Game
         plane plane = Plane(r);
         Add<Tutorial>(Make("Tutorial", r), t =>
         {
-            t.photoSpecialTip = Text("PhotoTip", t.transform, 0, 100).gameObject;
-            t.photoSpecialTip.GetComponent<tk2dTextMesh>().text = "Press the camera to take the photo";
-            t.controlColumnTip = Text("ControlTip", t.transform, 0, 100).gameObject;
-            t.controlColumnTip.GetComponent<tk2dTextMesh>().text = "Drag the stick to climb and turn";
+            t.photoSpecialTip = Text("PhotoTip", t.transform, 0, 100, "Press the camera to take the photo").gameObject;
+            t.controlColumnTip = Text("ControlTip", t.transform, 0, 100, "Drag the stick to climb and turn").gameObject;
             t.photoSpecialTip.SetActive(false);
             t.controlColumnTip.SetActive(false);
         });

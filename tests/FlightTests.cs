@@ -150,7 +150,7 @@ public class FlightTests : GameTest
         Assert.Single(Ui.ragder.GetComponentsInChildren<RaderPoint>());
         Assert.Equal(2, Mission.missionRadarPoint.Count);
 
-        Fly(new Vector3(-500, 40, 1100), 0);
+        Fly(new Vector3(-250, 40, 1900), 0);
         Wait(2);
         Assert.Equal(Vector3.one, Ui.photebutton.transform.localScale);
         Do("press PhotoButton");
@@ -169,15 +169,15 @@ public class FlightTests : GameTest
     public void CountdownShowsMinutesAndSecondsThenEndsTheGame()
     {
         Level();
-        Assert.Contains("texts: 02:39", Player.Look());
+        Assert.Equal("02:39", Ui.timetext.shownText);
         Mission.time = 65.5f;
         Wait(0.02f);
-        Assert.Contains("texts: 01:05", Player.Look());
+        Assert.Equal("01:05", Ui.timetext.shownText);
         Mission.time = 0.5f;
         Wait(1);
         Assert.Contains("menu: GameOverMenu", Player.Look());
         Assert.Equal("t_go3", Ui.gameoverMenu.tip.spriteName);
-        Assert.Contains("texts: 00:00", Player.Look());
+        Assert.Equal("00:00", Ui.timetext.shownText);
     }
 
     [Fact]

@@ -112,12 +112,12 @@ public class RuleTests : GameTest
         Level();
         Mission.missionList[0].isOver = true;
         Wait(0.1f);
-        Fly(new Vector3(-500, 40, 1100), 0);
+        Fly(new Vector3(-250, 40, 1900), 0);
         Wait(2);
         GameMissonTarget photo = Mission.nowTarget;
         Assert.Equal(Vector3.one, photo.slip.localScale);
         Assert.Equal(Vector3.one, Ui.photebutton.transform.localScale);
-        photo.looklist[1].transform.position = new Vector3(-500, 10, 0);
+        photo.looklist[1].transform.position = new Vector3(-250, 10, 0);
         Wait(0.1f);
         Assert.False(photo.isRendering);
         Assert.Equal(Vector3.zero, photo.slip.localScale);

@@ -80,12 +80,10 @@ namespace UnityEngine
                 Physics.Step(Time.fixedDeltaTime);
             }
             Time.deltaTime = delta;
-            Time.time += delta;
             RunStarts();
             Broadcast("Update");
             Broadcast("LateUpdate");
             EndOfFrame();
-            Time.frameCount++;
         }
 
         public static void Run(float seconds)
@@ -105,8 +103,6 @@ namespace UnityEngine
                 Input.lifted.Add(fingerId);
             }
         }
-
-        public static void PressKey(KeyCode key) { Input.pendingKeys.Add(key); }
 
         /// <summary>
         /// Sends an application message such as OnApplicationFocus to every running behaviour.
@@ -139,7 +135,7 @@ namespace UnityEngine
             Input.lifted.Clear();
             Input.BeginFrame();
             Time.timeScale = 1;
-            Time.time = Time.unscaledTime = fixedTime = 0;
+            Time.unscaledTime = fixedTime = 0;
             Application.loadedLevelName = "";
             quitRequested = false;
             exceptionCount = 0;
@@ -475,10 +471,8 @@ namespace UnityEngine
         public static float deltaTime;
         public static float unscaledDeltaTime;
         public static float fixedDeltaTime = 0.02f;
-        public static float time;
         public static float unscaledTime;
         public static float timeScale = 1f;
-        public static int frameCount;
     }
 
     public enum TouchPhase
@@ -500,30 +494,23 @@ namespace UnityEngine
     public enum KeyCode
     {
         None = 0,
-        Escape = 27,
-        Space = 32,
-        UpArrow = 273,
-        DownArrow = 274,
-        RightArrow = 275,
-        LeftArrow = 276
+        UpArrow = 273
     }
 
     /// <summary>
-    /// Touches and keys as the host feeds them: a new finger is Began, then Moved or Stationary, and
-    /// Ended for one frame after it is lifted.
+    /// Touches as the host feeds them: a new finger is Began, then Moved or Stationary, and Ended
+    /// for one frame after it is lifted. The host has no keyboard, so no key is ever down.
     /// </summary>
     public static class Input
     {
         internal static Dictionary<int, Vector2> held = new Dictionary<int, Vector2>();
         internal static HashSet<int> lifted = new HashSet<int>();
-        internal static HashSet<KeyCode> pendingKeys = new HashSet<KeyCode>();
         static Dictionary<int, Vector2> last = new Dictionary<int, Vector2>();
         static List<Touch> touches = new List<Touch>();
-        static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 
         public static int touchCount { get { return touches.Count; } }
         public static Touch GetTouch(int index) { return touches[index]; }
-        public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return false; }
 
         internal static void BeginFrame()
         {
@@ -539,8 +526,6 @@ namespace UnityEngine
             }
             last = new Dictionary<int, Vector2>(held);
             lifted.Clear();
-            keysDown = new HashSet<KeyCode>(pendingKeys);
-            pendingKeys.Clear();
         }
     }
 
@@ -658,6 +643,5 @@ namespace UnityEngine
             File.WriteAllLines(EngineHost.PrefsFile, Values.Select(kv => kv.Key + "\t" + kv.Value));
         }
 
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
     }
 }

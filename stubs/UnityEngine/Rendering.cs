@@ -122,7 +122,6 @@ namespace UnityEngine
 
     public class Light : Behaviour
     {
-        public LightShadows shadows;
     }
 
     public class ParticleSystem : Component

@@ -386,9 +386,7 @@ public static class Game
     }
 
     /// <summary>
-    /// A level: an island with a runway (layer 9) in the sea, the plane on the runway facing +z, a
-    /// ring ahead on the climb-out, a lighthouse to photograph beyond it on the left, landing back on
-    /// the far end of the runway last; the camera, stick, hints, wind and an obstacle tower.
+    /// A flash or mask: its sprite, clear until it is shown.
     /// </summary>
     static void Flash(Flash flash)
     {
@@ -396,6 +394,11 @@ public static class Game
         flash.image.color = Color.clear;
     }
 
+    /// <summary>
+    /// A level: an island with a runway (layer 9) in the sea, the plane on the runway facing +z, a
+    /// ring ahead on the climb-out, a lighthouse to photograph beyond it on the left, landing back on
+    /// the far end of the runway last; the camera, stick, hints, wind and an obstacle tower.
+    /// </summary>
     static GameObject Level(int level)
     {
         GameObject root = Make("Level" + level);
@@ -460,7 +463,7 @@ public static class Game
         });
         Add<MissionCtrl>(Make("a_Mission", r), m => m.missionList = new[] { ringTarget, photo, stopTarget });
 
-        plane plane = Plane(r);
+        Plane(r);
         Add<Tutorial>(Make("Tutorial", r), t =>
         {
             t.photoSpecialTip = Text("PhotoTip", t.transform, 0, 100, "Press the camera to take the photo").gameObject;

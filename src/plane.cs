@@ -593,8 +593,8 @@ public partial class plane : MonoBehaviour {
             // Maximum steering shrinks with speed: maxAngle 30 and flySpeedMax 60 give 15 degrees
             // at speed 30 and 0 at 60.
             nowMaxAngle = maxAngle * ((1-  (rigidbody.velocity.magnitude/flySpeedMax)));
-            // After the touchdown timer, a front wheel resting on anything outside layer 9 marks
-            // the landing as missed.
+            // The touchdown timer runs down; once it is out, a front wheel resting on anything
+            // outside layer 9 marks the landing as missed.
             deatroyTime -= Time.deltaTime;
             if (deatroyTime < 0)
             {

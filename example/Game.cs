@@ -396,7 +396,7 @@ public static class Game
 
     /// <summary>
     /// A level: an island with a runway (layer 9) in the sea, the plane on the runway facing +z, a
-    /// ring ahead on the climb-out, a lighthouse to photograph beyond it on the left, landing back on
+    /// ring ahead on the climb-out (never in photo range, so it is flown through), a lighthouse to photograph beyond it on the left, landing back on
     /// the far end of the runway last; the camera, stick, hints, wind and an obstacle tower.
     /// </summary>
     static GameObject Level(int level)
@@ -423,6 +423,7 @@ public static class Game
         GameMissonTarget ringTarget = Add<GameMissonTarget>(ring, t =>
         {
             t.targetName = "FlyPoint";
+            t.flyPointMaxDistance = 0;
             t.looklist = new LookObj[0];
             t.slip = Make("Frame", ring.transform).transform;
         });

@@ -18,7 +18,14 @@ public static class Program
         string line;
         while (!EngineHost.quitRequested && (line = Console.ReadLine()) != null)
         {
-            Player.Do(line);
+            try
+            {
+                Player.Do(line);
+            }
+            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
+            {
+                Console.WriteLine(Player.Usage);
+            }
         }
         EngineHost.SendApplicationMessage("OnApplicationQuit");
     }
@@ -30,6 +37,8 @@ public static class Program
 /// </summary>
 public static class Player
 {
+    public const string Usage = "Commands: press NAME, down NAME [FINGER], up NAME, touch ID X Y, lift ID, wait SECONDS, look";
+
     public static void Do(string line)
     {
         string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -62,7 +71,7 @@ public static class Player
                 Console.WriteLine(Look());
                 return;
             default:
-                Console.WriteLine("Commands: press NAME, down NAME [FINGER], up NAME, touch ID X Y, lift ID, wait SECONDS, look");
+                Console.WriteLine(Usage);
                 return;
         }
         EngineHost.Step();

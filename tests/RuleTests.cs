@@ -82,7 +82,7 @@ public class RuleTests : GameTest
         Level();
         Transform marker = Ui.ragder.GetComponentInChildren<RaderPoint>().transform;
         Assert.Equal(new Vector2(0, 6.85f), (Vector2)marker.localPosition);
-        Fly(new Vector3(-12000, 300, -14600), 0);
+        Fly(new Vector3(-6000, 300, -6600), 0);
         Wait(0.02f);
         Assert.Equal(23.4f, marker.localPosition.x, 1);
         Assert.Equal(31.2f, marker.localPosition.y, 1);

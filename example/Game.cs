@@ -489,7 +489,11 @@ public static class Game
             b.angularDrag = 20;
         });
         plane p = Add<plane>(go);
-        p.flySound = Add<AudioSource>(go, s => s.loop = true);
+        p.flySound = Add<AudioSource>(go, s =>
+        {
+            s.loop = true;
+            s.playOnAwake = false;
+        });
         p.hitBoxList = new[] { HitBox("HitBody", t, 0, 0.3f, 0, 2, 1.2f, 8), HitBox("HitWings", t, 0, 0.3f, 0.5f, 12, 0.4f, 2), HitBox("HitTail", t, 0, 1.5f, -3.5f, 0.4f, 2, 1) };
         Add<BoxCollider>(Layer(Make("landCube", t, 0, -1, 0), 11), b =>
         {

@@ -22,9 +22,10 @@ public static class Program
             {
                 Player.Do(line);
             }
-            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
+            catch (Exception e)
             {
-                Console.WriteLine(Player.Usage);
+                // As in Unity, an exception from a handler is logged and the game goes on.
+                Console.WriteLine("Exception: " + e);
             }
         }
         EngineHost.SendApplicationMessage("OnApplicationQuit");
@@ -46,6 +47,13 @@ public static class Player
         {
             return;
         }
+        bool numbersFirst = w[0] == "touch" || w[0] == "lift" || w[0] == "wait";
+        float[] n = w.Skip(numbersFirst ? 1 : 2).Select(Number).ToArray();
+        if (n.Any(float.IsNaN) || w.Length < (w[0] == "touch" ? 4 : w[0] == "look" ? 1 : 2))
+        {
+            Console.WriteLine(Usage);
+            return;
+        }
         switch (w[0])
         {
             case "press":
@@ -53,19 +61,19 @@ public static class Player
                 Up(w[1]);
                 break;
             case "down":
-                Down(w[1], w.Length > 2 ? int.Parse(w[2]) : 0);
+                Down(w[1], n.Length > 0 ? (int)n[0] : 0);
                 break;
             case "up":
                 Up(w[1]);
                 break;
             case "touch":
-                EngineHost.Touch(int.Parse(w[1]), Number(w[2]), Number(w[3]));
+                EngineHost.Touch((int)n[0], n[1], n[2]);
                 break;
             case "lift":
-                EngineHost.Lift(int.Parse(w[1]));
+                EngineHost.Lift((int)n[0]);
                 break;
             case "wait":
-                EngineHost.Run(Number(w[1]));
+                EngineHost.Run(n[0]);
                 return;
             case "look":
                 Console.WriteLine(Look());
@@ -77,9 +85,13 @@ public static class Player
         EngineHost.Step();
     }
 
+    /// <summary>
+    /// A number, or NaN where the text is none.
+    /// </summary>
     static float Number(string text)
     {
-        return float.Parse(text, CultureInfo.InvariantCulture);
+        float value;
+        return float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : float.NaN;
     }
 
     /// <summary>
@@ -112,9 +124,12 @@ public static class Player
         }
     }
 
+    /// <summary>
+    /// Lets go: a held tk2d button wherever it is now, or a uGUI button on the screen.
+    /// </summary>
     static void Up(string name)
     {
-        GameObject go = EngineHost.Objects.FirstOrDefault(g => g.name == name && (g.GetComponent<tk2dButton>() != null || g.GetComponent<Button>() != null));
+        GameObject go = EngineHost.Objects.FirstOrDefault(g => g.name == name && (g.GetComponent<tk2dButton>() != null || g.GetComponent<Button>() != null && Shown(g)));
         if (go == null)
         {
             return;

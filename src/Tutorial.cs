@@ -1,15 +1,18 @@
 using UnityEngine;
 
 /// <summary>
-/// In-level hints, each shown the first time it is asked for; GetInstance is null in a scene
-/// without one.
+/// In-level hints, each shown for showTime seconds the first time it is asked for; GetInstance is
+/// null in a scene without one.
 /// </summary>
 public class Tutorial : MonoBehaviour
 {
     public GameObject photoSpecialTip;
     public GameObject controlColumnTip;
+    public float showTime = 3;
     private bool photoSpecialShown;
     private bool controlColumnShown;
+    private float photoSpecialLeft;
+    private float controlColumnLeft;
     private static Tutorial _instance = null;
 
     public static Tutorial GetInstance()
@@ -22,11 +25,18 @@ public class Tutorial : MonoBehaviour
         _instance = this;
     }
 
+    void Update()
+    {
+        photoSpecialLeft = Countdown(photoSpecialTip, photoSpecialLeft);
+        controlColumnLeft = Countdown(controlColumnTip, controlColumnLeft);
+    }
+
     public void ShowPhotoSpecialTutorial()
     {
         if (!photoSpecialShown)
         {
             photoSpecialShown = true;
+            photoSpecialLeft = showTime;
             photoSpecialTip.SetActive(true);
         }
     }
@@ -36,7 +46,24 @@ public class Tutorial : MonoBehaviour
         if (!controlColumnShown)
         {
             controlColumnShown = true;
+            controlColumnLeft = showTime;
             controlColumnTip.SetActive(true);
         }
+    }
+
+    /// <summary>
+    /// Runs a shown hint's time down and hides it when the time is out.
+    /// </summary>
+    private float Countdown(GameObject tip, float left)
+    {
+        if (left > 0)
+        {
+            left -= Time.deltaTime;
+            if (left <= 0)
+            {
+                tip.SetActive(false);
+            }
+        }
+        return left;
     }
 }

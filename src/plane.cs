@@ -609,7 +609,8 @@ public partial class plane : MonoBehaviour {
                 }
             }
             // Reaching landSpeedMax on the ground takes off at full climb rate; startFlyTime of 1
-            // s keeps CheckLanding from switching straight back while the wheels still touch.
+            // s keeps CheckLanding from switching straight back while the wheels still touch, and
+            // deatroyTime, used up by the touchdown timer, is the burn delay again.
             if (rigidbody.velocity.magnitude >= landSpeedMax)
             {
                 state = PlaneState.Flight;
@@ -617,6 +618,7 @@ public partial class plane : MonoBehaviour {
                     Tutorial.GetInstance().ShowControlColumn();
                 fallSpeed = upSpeedMax;
                 startFlyTime = 1.0f;
+                deatroyTime = 1.0f;
             }
             bool ht;
             Vector3 position;

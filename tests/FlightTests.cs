@@ -131,6 +131,7 @@ public class FlightTests : GameTest
         Do("down DownButton");
         Wait(2);
         Assert.Equal(PlaneState.Landing, Plane.state);
+        Assert.Null(GameObject.Find("ControlTip"));
         Wait(3);
         Assert.Equal(PlaneState.Landing, Plane.state);
         Assert.True(Plane.GetSpeed() < 5);
@@ -147,6 +148,23 @@ public class FlightTests : GameTest
         Assert.Equal(1.1f, Find<AudioSource>("ps_Bell").pitch, 3);
         Wait(0.1f);
         Assert.Equal(1, Mission.nowMissionID);
+        GameObject again = Game.Make("Ring2", null, 0, 10, 1700);
+        again.layer = 11;
+        Game.Add<BoxCollider>(again, b =>
+        {
+            b.isTrigger = true;
+            b.size = new Vector3(24, 24, 4);
+        });
+        Game.Add<GameMissonTarget>(again, t =>
+        {
+            t.targetName = "FlyPoint";
+            t.looklist = new LookObj[0];
+            t.slip = Game.Make("Frame", again.transform).transform;
+            t.isNow = true;
+        });
+        Fly(new Vector3(0, 10, 1650), 0);
+        Wait(1.1f);
+        Assert.Equal(1.2f, Find<AudioSource>("ps_Bell").pitch, 3);
         Assert.Single(Ui.ragder.GetComponentsInChildren<RaderPoint>());
         Assert.Equal(2, Mission.missionRadarPoint.Count);
 
@@ -295,6 +313,9 @@ public class FlightTests : GameTest
     public void HitBoxesCrashIntoTheTowerAndTheSeaSinks()
     {
         Level();
+        Do("down UpButton");
+        Wait(15);
+        Assert.Equal(PlaneState.Flight, Plane.state);
         Fly(new Vector3(150, 40, 760), 0);
         Wait(0.5f);
         Assert.Equal(PlaneState.Destroying, Plane.state);

@@ -93,6 +93,15 @@ public abstract class GameTest : IDisposable
         Plane.fallSpeed = 0;
     }
 
+    /// <summary>
+    /// The sounds that can be heard, as look lists them.
+    /// </summary>
+    protected static string Sounds()
+    {
+        string look = Player.Look();
+        return look.Substring(look.LastIndexOf("sounds:"));
+    }
+
     protected static string Output(Action action)
     {
         TextWriter old = Console.Out;

@@ -41,7 +41,7 @@ public class MenuTests : GameTest
         Wait(0.5f);
         Assert.Equal(Vector3.zero, panel.localPosition);
         Do("press MusicButton", "press SoundButton");
-        Assert.True(Find<AudioSource>("Music").mute);
+        Assert.DoesNotContain("Music", Sounds());
         Assert.False(Find<SoundButton>("MusicButton").openSprite.enabled);
         Do("press Settings");
         Wait(0.5f);
@@ -51,17 +51,21 @@ public class MenuTests : GameTest
         Menu();
         Assert.False(GameData.isMusicOn);
         Assert.False(GameData.isSoundOn);
-        Assert.True(Find<AudioSource>("Music").mute);
+        Assert.DoesNotContain("Music", Sounds());
         Assert.False(Find<SoundButton>("SoundButton").openSprite.enabled);
         Do("press MusicButton");
-        Assert.False(Find<AudioSource>("Music").mute);
+        Assert.Equal("sounds: ", Sounds().Trim() + " ");
+        Do("press Settings");
+        Wait(0.5f);
+        Do("press MusicButton");
+        Assert.Contains("Music", Sounds());
     }
 
     [Fact]
     public void Tk2dPagesSlideAndSwitchMusic()
     {
         Menu();
-        Assert.True(Find<AudioSource>("Music").isPlaying);
+        Assert.Contains("Music", Sounds());
         SceneCtrl.StartChangePage("Setting", SceneCtrl.right, iTween.EaseType.easeOutSine, 0.5f);
         Wait(0.2f);
         Assert.InRange(GameObject.Find("Setting").transform.position.x, 1, 799);
@@ -71,7 +75,7 @@ public class MenuTests : GameTest
         Assert.Equal("t_on", Find<tk2dSprite>("MusicSwitch").spriteName);
         Do("press MusicSwitch");
         Assert.Equal("t_off", Find<tk2dSprite>("MusicSwitch").spriteName);
-        Assert.False(Find<AudioSource>("Music").isPlaying);
+        Assert.DoesNotContain("Music", Sounds());
         Assert.Equal("False", PlayerPrefs.GetString("GameMusic"));
         Do("press Back");
         Wait(0.1f);
@@ -80,7 +84,7 @@ public class MenuTests : GameTest
 
         Restart();
         Menu();
-        Assert.False(Find<AudioSource>("Music").isPlaying);
+        Assert.DoesNotContain("Music", Sounds());
         SceneCtrl.LoadPage("Setting");
         Wait(0.1f);
         Assert.Equal(Vector3.zero, GameObject.Find("Setting").transform.position);
@@ -127,11 +131,15 @@ public class MenuTests : GameTest
         Assert.NotNull(GameObject.Find("Loading(Clone)"));
         Wait(0.5f);
         Assert.InRange(int.Parse(percent.text.TrimEnd('%')), 20, 40);
+        Transform spinner = GameObject.Find("Spinner").transform;
+        float turned = spinner.localEulerAngles.z;
+        Wait(0.2f);
+        Assert.NotEqual(turned, spinner.localEulerAngles.z);
+        Assert.Equal(0, turned % 45, 2);
         Assert.False(called);
-        Wait(0.8f);
+        Wait(0.6f);
         Assert.True(called);
         Assert.Equal("100%", percent.text);
-        Assert.Equal(0, Find<RectTransform>("Spinner").localEulerAngles.z % 45, 2);
         Wait(0.2f);
         Assert.Null(GameObject.Find("Loading(Clone)"));
 

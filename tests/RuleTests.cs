@@ -63,17 +63,18 @@ public class RuleTests : GameTest
     public void LoadingBarFillsItsSegmentsInOrder()
     {
         Menu();
-        Loading.LoadScene("help", LoadingType.Async, null, 5);
-        Wait(0.02f);
-        GameObject loading = GameObject.Find("Loading(Clone)");
+        Loading.LoadScene("help", LoadingType.Normal, null, 0.1f, true);
+        Wait(0.1f);
+        Loading loading = Loading.currentLoadingObject;
         RectTransform first = Find<RectTransform>("Bar1"), second = Find<RectTransform>("Bar2");
-        loading.SendMessage("FreshPosition", 0.5f);
-        Assert.Equal(new[] { 75f, 0f }, new[] { first.localPosition.x, second.localPosition.x });
-        Assert.Equal("50%", Find<UnityEngine.UI.Text>("Percent").text);
-        loading.SendMessage("FreshPosition", 0.8f);
-        Assert.Equal(new[] { 100f, 20f }, new[] { first.localPosition.x, second.localPosition.x });
-        loading.SendMessage("FreshPosition", 1f);
-        Assert.Equal(new[] { 100f, 50f }, new[] { first.localPosition.x, second.localPosition.x });
+        Wait(1.4f);
+        float filled = 150 * loading.loadingProcessPercent;
+        Assert.InRange(filled, 1, 99);
+        Assert.Equal(new[] { filled, 0 }, new[] { first.localPosition.x, second.localPosition.x });
+        Wait(0.4f);
+        filled = 150 * loading.loadingProcessPercent;
+        Assert.InRange(filled, 101, 149);
+        Assert.Equal(new[] { 100, filled - 100 }, new[] { first.localPosition.x, second.localPosition.x });
     }
 
     [Fact]

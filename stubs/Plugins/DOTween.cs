@@ -10,10 +10,8 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Linear,
         OutQuad,
-        OutExpo,
-        OutBack
+        OutExpo
     }
 
     public class Tween
@@ -62,17 +60,11 @@ namespace DG.Tweening
 
         float Eased(float t)
         {
-            switch (ease)
+            if (ease == Ease.OutExpo)
             {
-                case Ease.Linear:
-                    return t;
-                case Ease.OutExpo:
-                    return t >= 1f ? 1f : 1f - (float)Math.Pow(2, -10 * t);
-                case Ease.OutBack:
-                    return (t - 1f) * (t - 1f) * (2.70158f * (t - 1f) + 1.70158f) + 1f;
-                default:
-                    return t * (2f - t);
+                return t >= 1f ? 1f : 1f - (float)Math.Pow(2, -10 * t);
             }
+            return t * (2f - t);
         }
     }
 

@@ -260,7 +260,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Awake, then OnEnable, for each script of the active hierarchy that has not woken yet.
+        /// Awake, then OnEnable, for each script of the active hierarchy that has not woken yet; a
+        /// sound source set to play on awake starts.
         /// </summary>
         internal static void Wake(GameObject g)
         {
@@ -270,6 +271,14 @@ namespace UnityEngine
             }
             foreach (Transform t in g.transform.Hierarchy().ToArray())
             {
+                foreach (AudioSource s in t.gameObject.components.OfType<AudioSource>().Where(s => !s.awoken && t.gameObject.activeInHierarchy))
+                {
+                    s.awoken = true;
+                    if (s.playOnAwake && s.enabled)
+                    {
+                        s.Play();
+                    }
+                }
                 foreach (MonoBehaviour b in t.gameObject.components.OfType<MonoBehaviour>().ToArray())
                 {
                     if (!b.awoken && !b.destroyed && b.gameObject.activeInHierarchy)
@@ -350,7 +359,7 @@ namespace UnityEngine
         /// Copies a whole hierarchy with its scripts' fields; references to objects inside the
         /// original point at the copy's own parts.
         /// </summary>
-        internal static Object Clone(Object original)
+        internal static Object Clone(Object original, Vector3? position = null, Quaternion? rotation = null)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
@@ -367,8 +376,8 @@ namespace UnityEngine
                         CopyFields(pair.Key, pair.Value, map);
                     }
                 }
-                root.transform.localPosition = source.transform.position;
-                root.transform.localRotation = source.transform.rotation;
+                root.transform.localPosition = position ?? source.transform.position;
+                root.transform.localRotation = rotation ?? source.transform.rotation;
             }
             finally
             {

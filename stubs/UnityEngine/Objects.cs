@@ -39,13 +39,12 @@ namespace UnityEngine
             return EngineHost.Clone(original);
         }
 
+        /// <summary>
+        /// The copy stands at that position and rotation before it wakes.
+        /// </summary>
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            Object clone = EngineHost.Clone(original);
-            Transform t = clone is GameObject ? ((GameObject)clone).transform : ((Component)clone).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return clone;
+            return EngineHost.Clone(original, position, rotation);
         }
 
         /// <summary>
@@ -333,7 +332,6 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
-        public Vector2 sizeDelta;
     }
 
     public struct LayerMask

@@ -66,7 +66,6 @@ namespace UnityEngine
 
     public class Collision
     {
-        public Collider collider;
     }
 
     public class Collider : Component
@@ -199,8 +198,6 @@ namespace UnityEngine
     {
         public Vector3 point;
         public Collider collider;
-        public float distance;
-        public Transform transform { get { return collider.transform; } }
     }
 
     public static class Physics
@@ -251,7 +248,7 @@ namespace UnityEngine
                 if (!miss && near < best)
                 {
                     best = near;
-                    hitInfo = new RaycastHit { point = start + d * near, collider = box, distance = d.magnitude * near };
+                    hitInfo = new RaycastHit { point = start + d * near, collider = box };
                 }
             }
             return hitInfo.collider != null;

@@ -128,11 +128,14 @@ namespace UnityEngine
     {
         public float emissionRate = 10f;
         public bool isPlaying;
-        public float time;
 
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void Clear() { time = 0f; }
+
+        /// <summary>
+        /// Removes the live particles; a plain system has none to remove.
+        /// </summary>
+        public void Clear() { }
     }
 
     public static class StaticBatchingUtility
@@ -152,7 +155,6 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Rect rect;
     }
 
     public class AudioSource : Behaviour
@@ -162,7 +164,10 @@ namespace UnityEngine
         public float pitch = 1f;
         public bool mute;
         public bool loop;
+        public bool playOnAwake = true;
         public bool isPlaying;
+        [System.NonSerialized]
+        internal bool awoken;
 
         /// <summary>
         /// The delay is in samples at 44.1 kHz, as in Unity.

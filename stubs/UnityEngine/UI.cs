@@ -62,12 +62,11 @@ namespace UnityEngine.UI
     {
         public Sprite sprite;
 
+        /// <summary>
+        /// Sizes the image to its sprite's pixels; blank sprites have none, so the size stays.
+        /// </summary>
         public void SetNativeSize()
         {
-            if (sprite != null)
-            {
-                rectTransform.sizeDelta = new Vector2(sprite.rect.width, sprite.rect.height);
-            }
         }
     }
 
@@ -85,12 +84,11 @@ namespace UnityEngine.UI
         {
         }
 
-        public bool interactable = true;
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
 
         public void OnPointerClick(PointerEventData eventData)
         {
-            if (interactable && isActiveAndEnabled)
+            if (isActiveAndEnabled)
             {
                 onClick.Invoke();
             }

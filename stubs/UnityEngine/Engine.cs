@@ -231,25 +231,13 @@ namespace UnityEngine
             GameObject g = o as GameObject;
             if (g == null)
             {
-                Component c = (Component)o;
-                if (c is MonoBehaviour && ((MonoBehaviour)c).awoken)
-                {
-                    Call((MonoBehaviour)c, "OnDestroy", null);
-                }
-                c.destroyed = true;
-                c.gameObject.components.Remove(c);
+                Retire((Component)o);
+                ((Component)o).gameObject.components.Remove((Component)o);
                 return;
             }
             foreach (Transform t in g.transform.Hierarchy().ToArray())
             {
-                foreach (Component c in t.gameObject.components)
-                {
-                    if (c is MonoBehaviour && ((MonoBehaviour)c).awoken)
-                    {
-                        Call((MonoBehaviour)c, "OnDestroy", null);
-                    }
-                    c.destroyed = true;
-                }
+                Array.ForEach(t.gameObject.components.ToArray(), Retire);
                 t.gameObject.destroyed = true;
                 live.Remove(t.gameObject);
             }
@@ -257,6 +245,18 @@ namespace UnityEngine
             {
                 g.transform.parent.children.Remove(g.transform);
             }
+        }
+
+        /// <summary>
+        /// OnDestroy for a script that woke, then the component counts as destroyed.
+        /// </summary>
+        static void Retire(Component c)
+        {
+            if (c is MonoBehaviour && ((MonoBehaviour)c).awoken)
+            {
+                Call((MonoBehaviour)c, "OnDestroy", null);
+            }
+            c.destroyed = true;
         }
 
         /// <summary>

@@ -220,6 +220,7 @@ public static class Game
     {
         GameObject page = Make("GameStart");
         Add<MoreGame>(Button("MoreGame", page.transform, 300, -200, "t_moregame").gameObject);
+        Button("SettingButton", page.transform, 300, -120, "t_setting").ButtonPressedEvent += b => SceneCtrl.StartChangePage("Setting", SceneCtrl.right, iTween.EaseType.easeOutSine, 0.5f);
         return page;
     }
 
@@ -359,7 +360,9 @@ public static class Game
             m.continueButton = Button("ContinueButton", stopPanel.transform, 0, 0, "t_continue");
             m.retryButton = Button("RetryButton", stopPanel.transform, 0, 0, "t_retry");
         });
-        MenuAdjust(stopPanel, MenuType.Pause, ui.stopMenu.continueButton.gameObject, ui.stopMenu.retryButton.gameObject);
+        tk2dButton levelSelect = Button("LevelSelectButton", stopPanel.transform, 0, 0, "t_levelselect");
+        levelSelect.ButtonPressedEvent += b => GameObject.Find("a_FlyUICamera").GetComponent<FlyUICtrl>().OnLevelSelect();
+        MenuAdjust(stopPanel, MenuType.Pause, ui.stopMenu.continueButton.gameObject, ui.stopMenu.retryButton.gameObject, levelSelect.gameObject);
 
         GameObject win = Make("WinMenu", r);
         GameObject winPanel = Make("Menu", win.transform);
@@ -378,7 +381,7 @@ public static class Game
         ui.gameoverMenu = Add<GameOverMenu>(over, m =>
         {
             m.menu = overPanel;
-            m.tip = Sprite(Make("Tip", overPanel.transform, 0, 100), "t_go1").GetComponent<tk2dSprite>();
+            m.tip = Add<tk2dSprite>(Make("Tip", overPanel.transform, 0, 100));
             m.reTryButton = Button("OverRetryButton", overPanel.transform, 0, 0, "t_retry");
         });
         MenuAdjust(overPanel, MenuType.Over, ui.gameoverMenu.reTryButton.gameObject);

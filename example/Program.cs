@@ -33,12 +33,12 @@ public static class Program
 }
 
 /// <summary>
-/// The typed commands: press, down, up, touch, lift, wait and look. Each command but wait and look
-/// is followed by one frame.
+/// The typed commands: press, down, up, touch, lift, wait, leave, return and look. Each command but
+/// wait and look is followed by one frame.
 /// </summary>
 public static class Player
 {
-    public const string Usage = "Commands: press NAME, down NAME [FINGER], up NAME, touch ID X Y, lift ID, wait SECONDS, look";
+    public const string Usage = "Commands: press NAME, down NAME [FINGER], up NAME, touch ID X Y, lift ID, wait SECONDS, leave, return, look";
 
     public static void Do(string line)
     {
@@ -49,7 +49,7 @@ public static class Player
         }
         bool numbersFirst = w[0] == "touch" || w[0] == "lift" || w[0] == "wait";
         float[] n = w.Skip(numbersFirst ? 1 : 2).Select(Number).ToArray();
-        if (n.Any(float.IsNaN) || w.Length < (w[0] == "touch" ? 4 : w[0] == "look" ? 1 : 2))
+        if (n.Any(float.IsNaN) || w.Length < (w[0] == "touch" ? 4 : w[0] == "look" || w[0] == "leave" || w[0] == "return" ? 1 : 2))
         {
             Console.WriteLine(Usage);
             return;
@@ -75,6 +75,15 @@ public static class Player
             case "wait":
                 EngineHost.Run(n[0]);
                 return;
+            case "leave":
+                // The player switches to another app.
+                EngineHost.SendApplicationMessage("OnApplicationFocus", false);
+                EngineHost.SendApplicationMessage("OnApplicationPause", true);
+                break;
+            case "return":
+                EngineHost.SendApplicationMessage("OnApplicationPause", false);
+                EngineHost.SendApplicationMessage("OnApplicationFocus", true);
+                break;
             case "look":
                 Console.WriteLine(Look());
                 return;

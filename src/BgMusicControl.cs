@@ -18,7 +18,7 @@ public class BgMusicControl : MonoBehaviour
         _instance = this;
     }
 
-    void Start()
+    void Update()
     {
         bgMusic.mute = !GameData.isMusicOn;
     }

@@ -278,6 +278,33 @@ public class FlightTests : GameTest
     }
 
     [Fact]
+    public void WheelsRollFromTheGrassOntoTheRunway()
+    {
+        Level();
+        Fly(new Vector3(0, 6, 1060), 180, 40);
+        Do("down DownButton");
+        Wait(1);
+        WheelHit hit;
+        Assert.True(Plane.fw1.GetGroundHit(out hit));
+        Assert.Equal("Ground", hit.collider.name);
+        Wait(3);
+        Assert.Equal(PlaneState.Landing, Plane.state);
+        Plane.fw1.GetGroundHit(out hit);
+        Assert.Equal("Runway", hit.collider.name);
+    }
+
+    [Fact]
+    public void PauseMenuLeadsBackToLevelSelect()
+    {
+        Level();
+        Do("press MenuButton");
+        Wait(0.6f);
+        Do("press LevelSelectButton");
+        Wait(2);
+        Assert.Equal("LevelSelect", Application.loadedLevelName);
+    }
+
+    [Fact]
     public void PauseFreezesThePlaneUntilContinueOrRetry()
     {
         Level();
@@ -322,6 +349,7 @@ public class FlightTests : GameTest
         Assert.Equal(Plane.transform, GameObject.Find("frieingEffect").transform.parent);
         Wait(1);
         Assert.Equal(PlaneState.Destroy, Plane.state);
+        Assert.InRange(Plane.transform.position.z, 780, 790);
         Assert.Null(GameObject.Find("frieingEffect"));
         Assert.True(Find<ParticleSystem>("CFXM_GroundExplosion(Clone)").isPlaying);
         Assert.Equal(Vector3.zero, Plane.transform.localScale);
@@ -333,5 +361,19 @@ public class FlightTests : GameTest
         Assert.Equal(PlaneState.Destroy, Plane.state);
         Assert.Equal(0, GameObject.Find("Splash(Clone)").transform.position.y);
         Assert.False(Plane.flySound.isPlaying);
+    }
+
+    [Fact]
+    public void WreckRestsOnTheIslandWhereItHit()
+    {
+        Level();
+        Fly(new Vector3(0, 20, 1200), 0);
+        Plane.transform.rotation = Quaternion.Euler(70, 0, 0);
+        Wait(0.5f);
+        Assert.Equal(PlaneState.Destroying, Plane.state);
+        Assert.Equal(2, Plane.hitBoxList.Min(h => h.collider.bounds.min.y), 2);
+        Wait(1);
+        Assert.True(Find<ParticleSystem>("CFXM_GroundExplosion(Clone)").isPlaying);
+        Assert.Null(GameObject.Find("Splash(Clone)"));
     }
 }

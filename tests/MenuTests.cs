@@ -27,6 +27,8 @@ public class MenuTests : GameTest
         Assert.Contains("Analytics: On Page / How To Play", output);
         Do("press Back");
         Assert.Equal("GameStart", Application.loadedLevelName);
+        Do("press MusicButton");
+        Assert.True(GameData.isMusicOn);
         Do("press Exit");
         Assert.True(EngineHost.quitRequested);
     }
@@ -66,7 +68,7 @@ public class MenuTests : GameTest
     {
         Menu();
         Assert.Contains("Music", Sounds());
-        SceneCtrl.StartChangePage("Setting", SceneCtrl.right, iTween.EaseType.easeOutSine, 0.5f);
+        Do("press SettingButton");
         Wait(0.2f);
         Assert.InRange(GameObject.Find("Setting").transform.position.x, 1, 799);
         Wait(0.4f);
@@ -89,6 +91,8 @@ public class MenuTests : GameTest
         Wait(0.1f);
         Assert.Equal(Vector3.zero, GameObject.Find("Setting").transform.position);
         Assert.Equal("t_off", Find<tk2dSprite>("MusicSwitch").spriteName);
+        Do("press MusicSwitch");
+        Assert.Contains("Music", Sounds());
     }
 
     [Fact]

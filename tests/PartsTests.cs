@@ -10,13 +10,6 @@ public class PartsTests : GameTest
     public void ScreenSleepMoreGamesAndHomeButton()
     {
         Menu();
-        EngineHost.SendApplicationMessage("OnApplicationFocus", true);
-        Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
-        EngineHost.SendApplicationMessage("OnApplicationPause", true);
-        Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
-        EngineHost.SendApplicationMessage("OnApplicationPause", false);
-        EngineHost.SendApplicationMessage("OnApplicationQuit");
-        Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
         Application.LoadLevel("Splash");
         Wait(0.1f);
         Assert.Single(Object.FindObjectsOfType<ScreenSleepManager>());
@@ -30,6 +23,19 @@ public class PartsTests : GameTest
         Do("press HomeButton");
         Wait(1.5f);
         Assert.Equal("GameStart", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void LeavingLetsTheScreenSleepAndReturningKeepsItOn()
+    {
+        Menu();
+        EngineHost.SendApplicationMessage("OnApplicationFocus", true);
+        Do("leave");
+        Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
+        Do("return");
+        Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
+        EngineHost.SendApplicationMessage("OnApplicationQuit");
+        Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
     }
 
     [Fact]

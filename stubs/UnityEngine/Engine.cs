@@ -220,6 +220,8 @@ namespace UnityEngine
             {
                 pendingOperation.isDone = true;
             }
+            // The new scene's objects have had Start before its first frame is shown and touched.
+            RunStarts();
         }
 
         internal static void DestroyNow(Object o)
@@ -426,17 +428,26 @@ namespace UnityEngine
                 }
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType))
+                    if (f.IsNotSerialized)
                     {
                         continue;
                     }
-                    object value = Map(f.GetValue(from), map);
+                    object value = typeof(Delegate).IsAssignableFrom(f.FieldType) ? Wiring((Delegate)f.GetValue(from)) : Map(f.GetValue(from), map);
                     if (value != Skip)
                     {
                         f.SetValue(to, value);
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// The handlers that the scene's maker wired (lambdas and static methods), which a copy keeps
+        /// as Unity keeps an editor's wiring; scripts' own methods added at run time are not copied.
+        /// </summary>
+        static Delegate Wiring(Delegate handlers)
+        {
+            return handlers == null ? null : Delegate.Combine(handlers.GetInvocationList().Where(d => !(d.Target is Object)).ToArray());
         }
 
         static object Map(object value, Dictionary<Object, Object> map)

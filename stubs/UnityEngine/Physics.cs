@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: plain physics. Bodies are integrated each fixed step, colliders
-// are boxes aligned with the world axes, triggers fire where boxes of different bodies overlap, and
-// wheels cast down to stand on the ground, drive, brake and steer.
+// are boxes aligned with the world axes, a moving body's solid boxes stop against other solid
+// boxes, triggers fire where boxes of different bodies overlap, and wheels cast down to stand on
+// the ground, drive, brake and steer.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -140,16 +141,16 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The ground under the wheel within its radius and suspension, not counting its own body
-        /// or triggers.
+        /// The ground under the wheel, cast from the top of its suspension travel down through its
+        /// radius, not counting its own body or triggers.
         /// </summary>
         public bool GetGroundHit(out WheelHit hit)
         {
             hit = new WheelHit();
-            Vector3 start = transform.position;
+            Vector3 start = transform.position + Vector3.up * suspensionDistance;
             Rigidbody own = attachedRigidbody;
             RaycastHit ray;
-            if (Physics.Cast(start, start - Vector3.up * (radius + suspensionDistance), out ray, Physics.DefaultRaycastLayers, c => !c.isTrigger && (own == null || c.attachedRigidbody != own)))
+            if (Physics.Cast(start, transform.position - Vector3.up * (radius + suspensionDistance), out ray, Physics.DefaultRaycastLayers, c => !c.isTrigger && (own == null || c.attachedRigidbody != own)))
             {
                 hit.collider = ray.collider;
                 hit.point = ray.point;
@@ -254,11 +255,50 @@ namespace UnityEngine
             return hitInfo.collider != null;
         }
 
+        /// <summary>
+        /// Each solid box of the body that overlaps another solid box is pushed out along the axis
+        /// of least overlap, and the body's velocity into that box stops.
+        /// </summary>
+        static void Collide(Rigidbody body, BoxCollider[] solid)
+        {
+            foreach (BoxCollider own in solid.Where(c => c.attachedRigidbody == body))
+            {
+                foreach (BoxCollider other in solid.Where(c => c.attachedRigidbody != body))
+                {
+                    Bounds a = own.bounds, b = other.bounds;
+                    if (!a.Intersects(b))
+                    {
+                        continue;
+                    }
+                    Vector3 push = Vector3.zero;
+                    int axis = 0;
+                    for (int i = 0; i < 3; i++)
+                    {
+                        push[i] = b.max[i] - a.min[i] < a.max[i] - b.min[i] ? b.max[i] - a.min[i] : b.min[i] - a.max[i];
+                        axis = Mathf.Abs(push[i]) < Mathf.Abs(push[axis]) ? i : axis;
+                    }
+                    Vector3 shift = Vector3.zero, velocity = body.velocity;
+                    shift[axis] = push[axis];
+                    body.transform.position += shift;
+                    if (velocity[axis] * push[axis] < 0f)
+                    {
+                        velocity[axis] = 0f;
+                        body.velocity = velocity;
+                    }
+                }
+            }
+        }
+
         internal static void Step(float dt)
         {
+            BoxCollider[] solid = Colliders().OfType<BoxCollider>().Where(c => !c.isTrigger).ToArray();
             foreach (Rigidbody body in EngineHost.Objects.SelectMany(g => g.GetComponents<Rigidbody>()).ToArray())
             {
                 body.Step(dt);
+                if (!body.isKinematic)
+                {
+                    Collide(body, solid);
+                }
             }
             Collider[] all = Colliders().Where(c => !(c is WheelCollider)).ToArray();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();

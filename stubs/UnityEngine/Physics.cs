@@ -291,7 +291,8 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            BoxCollider[] solid = Colliders().OfType<BoxCollider>().Where(c => !c.isTrigger).ToArray();
+            Collider[] colliders = Colliders().ToArray();
+            BoxCollider[] solid = colliders.OfType<BoxCollider>().Where(c => !c.isTrigger).ToArray();
             foreach (Rigidbody body in EngineHost.Objects.SelectMany(g => g.GetComponents<Rigidbody>()).ToArray())
             {
                 body.Step(dt);
@@ -300,7 +301,7 @@ namespace UnityEngine
                     Collide(body, solid);
                 }
             }
-            Collider[] all = Colliders().Where(c => !(c is WheelCollider)).ToArray();
+            Collider[] all = colliders.Where(c => !(c is WheelCollider)).ToArray();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Length; i++)
             {

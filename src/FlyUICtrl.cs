@@ -322,21 +322,20 @@ public class FlyUICtrl : MonoBehaviour
             {
                 if (position6.y > this.barZero)
                 {
-                    // Steps of deltaTime*200 can overshoot the rest point, so the stick may wobble
-                    // by up to one step around it.
-                    position6.y -= Time.deltaTime * 200f;
+                    // Steps of deltaTime*200 stop at the rest point.
+                    position6.y = Mathf.Max(position6.y - Time.deltaTime * 200f, this.barZero);
                 }
                 if (position6.y < this.barZero)
                 {
-                    position6.y += Time.deltaTime * 200f;
+                    position6.y = Mathf.Min(position6.y + Time.deltaTime * 200f, this.barZero);
                 }
                 if (position6.x > this.barXZero)
                 {
-                    position6.x -= Time.deltaTime * 200f;
+                    position6.x = Mathf.Max(position6.x - Time.deltaTime * 200f, this.barXZero);
                 }
                 if (position6.x < this.barXZero)
                 {
-                    position6.x += Time.deltaTime * 200f;
+                    position6.x = Mathf.Min(position6.x + Time.deltaTime * 200f, this.barXZero);
                 }
                 this.ctrlBar.gameObject.transform.position = position6;
             }

@@ -71,8 +71,7 @@ public class GameData : MonoBehaviour
         PlayerPrefs.SetString("GameSound", isSoundOn.ToString());
         int num = 0;
 
-        // Only levels 1 to 20 are summed into allstars, though totalLevel is 30.
-        for (int i = 1; i < 21; i++)
+        for (int i = 1; i <= totalLevel; i++)
         {
             num += PlayerPrefs.GetInt("levelstars" + i, 0);
         }

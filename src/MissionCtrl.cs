@@ -61,7 +61,7 @@ public class MissionCtrl : MonoBehaviour {
 		}
 		// Assumes missionList is not empty; with no targets nowMissionID stays -1 and this index
 		// throws.
-		if(missionList[nowMissionID].isOver)
+		if(missionList[nowMissionID].isOver&&!missionOver)
 		{
 			missionOver=true;
 			// Only finishing the last target wins. A FlyPoint waits 1.5 s; otherwise the wait is
@@ -133,6 +133,7 @@ public class MissionCtrl : MonoBehaviour {
 		foreach(RaderPoint raderObj in missionRadarPoint)
 		{
 			raderObj.gameObject.active=false;
+			Destroy(raderObj.gameObject);
 		}
 		missionRadarPoint.Clear();
 		

@@ -235,6 +235,7 @@ public partial class plane : MonoBehaviour {
          // Undoes the freeze applied when the explosion finished.
          rigidbody.isKinematic = false;
         planeExpEffect.GetComponent<ParticleSystem>().Clear();
+        planeProjector.enabled = true;
 
     }
 
@@ -591,8 +592,8 @@ public partial class plane : MonoBehaviour {
             LandingCtrl();
 
             // Maximum steering shrinks with speed: maxAngle 30 and flySpeedMax 60 give 15 degrees
-            // at speed 30 and 0 at 60.
-            nowMaxAngle = maxAngle * ((1-  (rigidbody.velocity.magnitude/flySpeedMax)));
+            // at speed 30 and 0 from 60 up.
+            nowMaxAngle = maxAngle * Mathf.Max(0, (1-  (rigidbody.velocity.magnitude/flySpeedMax)));
             // The touchdown timer runs down; once it is out, a front wheel resting on anything
             // outside layer 9 marks the landing as missed.
             deatroyTime -= Time.deltaTime;
@@ -659,7 +660,7 @@ public partial class plane : MonoBehaviour {
         {
             if (!rigidbody.isKinematic)
             {
-                if (transform.position.y < water.transform.position.y - 30)
+                if (water != null && transform.position.y < water.transform.position.y - 30)
                 {
                     rigidbody.isKinematic = true;
 
@@ -669,7 +670,7 @@ public partial class plane : MonoBehaviour {
 
         // Dropping below the water surface goes straight to Destroy, skipping Destroying and the
         // explosion.
-        if (transform.position.y < water.transform.position.y && state != PlaneState.Destroy)
+        if (water != null && transform.position.y < water.transform.position.y && state != PlaneState.Destroy)
         {
             GameObject waterEffecti = (GameObject)Instantiate(waterEffect);
             state = PlaneState.Destroy;
@@ -750,8 +751,8 @@ public partial class plane : MonoBehaviour {
     {
         if (state == PlaneState.Flight)
         {
-            // Extra lift is applied only while startFlyTime is nonzero after takeoff.
-            if (startFlyTime != 0)
+            // Extra lift is applied only until startFlyTime runs out after takeoff.
+            if (startFlyTime > 0)
             {
                 rigidbody.AddForce(Vector3.up * fallSpeed);
             }

@@ -18,6 +18,12 @@ public class FlightTests : GameTest
         Assert.False(first);
         Assert.NotNull(GameObject.Find("Level3(Clone)"));
         Assert.InRange(Mission.time, 169.8f, 170);
+
+        ((GameObject)Resources.Load("Level3")).GetComponentInChildren<WaterAreaControl>().name = "Lake";
+        Load.GetInstance().ReloadLevel();
+        Wait(0.2f);
+        Assert.Null(GameObject.Find("Water"));
+        Assert.Equal(0, EngineHost.exceptionCount);
     }
 
     [Fact]
@@ -123,7 +129,13 @@ public class FlightTests : GameTest
         Assert.Equal(PlaneState.Landing, Plane.state);
         Assert.InRange(Plane.GetSpeed(), 20, 40);
         Assert.Equal(4, Plane.transform.position.y, 1);
-        Wait(10);
+        Wait(5.5f);
+        Assert.InRange(Plane.GetSpeed(), 60, 80);
+        Do("touch 0 200 240", "touch 0 260 240");
+        Wait(0.2f);
+        Assert.True(Plane.fw1.steerAngle >= 0, "steer " + Plane.fw1.steerAngle);
+        Do("lift 0");
+        Wait(4.3f);
         Assert.Equal(PlaneState.Flight, Plane.state);
         Assert.True(GameObject.Find("ControlTip"));
         Do("up UpButton");
@@ -240,6 +252,7 @@ public class FlightTests : GameTest
 
         Level(30);
         Ui.winMenu.Show();
+        Assert.Equal(5, PlayerPrefs.GetInt("allstars"));
         Wait(2);
         Do("press NextButton");
         Wait(1.5f);

@@ -73,7 +73,7 @@ public class LevelTimeManager : MonoBehaviour {
         return gameWinGoldTimeArray[Mathf.Clamp(i - 1, 0, gameWinGoldTimeArray.Length - 1)];
     }
 
-    public int GetGameWinGilverTime(int i = 0)
+    public int GetGameWinSilverTime(int i = 0)
     {
         return gameWinGilverTimeArray[Mathf.Clamp(i - 1, 0, gameWinGilverTimeArray.Length - 1)];
     }
@@ -111,8 +111,8 @@ public class LevelTimeManager : MonoBehaviour {
         }
     }
 
-    [ContextMenu("AdjustGilverTimeArray")]
-    public void AdjustGilverTimeArray()
+    [ContextMenu("AdjustSilverTimeArray")]
+    public void AdjustSilverTimeArray()
     {
         for (int i = 0; i < gameWinGilverTimeArray.Length; ++i)
         {

@@ -42,7 +42,7 @@ public class MissionCtrl : MonoBehaviour {
 
         time = LevelTimeManager.GetInstance().GetGameTime(GameData.nowLevel);
         jin = LevelTimeManager.GetInstance().GetGameWinGoldTime(GameData.nowLevel);
-        yin = LevelTimeManager.GetInstance().GetGameWinGilverTime(GameData.nowLevel);
+        yin = LevelTimeManager.GetInstance().GetGameWinSilverTime(GameData.nowLevel);
         tong = LevelTimeManager.GetInstance().GetGameWinCopperTime(GameData.nowLevel);
 
         // Starts at -1 so the first ActivateNextPoint moves to index 0.

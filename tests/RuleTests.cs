@@ -30,7 +30,7 @@ public class RuleTests : GameTest
         Assert.Equal(305, times.GetGameTime(30));
         Assert.Equal(305, times.GetGameTime(99));
         Assert.Equal(80, times.GetGameWinGoldTime(99));
-        Assert.Equal(50, times.GetGameWinGilverTime(0));
+        Assert.Equal(50, times.GetGameWinSilverTime(0));
         Assert.Equal(1, times.GetGameWinCopperTime(31));
     }
 

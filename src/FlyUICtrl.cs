@@ -286,27 +286,27 @@ public class FlyUICtrl : MonoBehaviour
                         this.ctrlBar.gameObject.transform.position = position;
                         if (this.ctrlBar.gameObject.transform.position.y > this.barZero + 40f)
                         {
-                            Vector3 position2 = this.ctrlBar.gameObject.transform.position;
-                            position2.y = this.barZero + 40f;
-                            this.ctrlBar.gameObject.transform.position = position2;
+                            Vector3 clampedPosition = this.ctrlBar.gameObject.transform.position;
+                            clampedPosition.y = this.barZero + 40f;
+                            this.ctrlBar.gameObject.transform.position = clampedPosition;
                         }
                         if (this.ctrlBar.gameObject.transform.position.y < this.barZero - 40f)
                         {
-                            Vector3 position3 = this.ctrlBar.gameObject.transform.position;
-                            position3.y = this.barZero - 40f;
-                            this.ctrlBar.gameObject.transform.position = position3;
+                            Vector3 clampedPosition = this.ctrlBar.gameObject.transform.position;
+                            clampedPosition.y = this.barZero - 40f;
+                            this.ctrlBar.gameObject.transform.position = clampedPosition;
                         }
                         if (this.ctrlBar.gameObject.transform.position.x > this.barXZero + 20f)
                         {
-                            Vector3 position4 = this.ctrlBar.gameObject.transform.position;
-                            position4.x = this.barXZero + 20f;
-                            this.ctrlBar.gameObject.transform.position = position4;
+                            Vector3 clampedPosition = this.ctrlBar.gameObject.transform.position;
+                            clampedPosition.x = this.barXZero + 20f;
+                            this.ctrlBar.gameObject.transform.position = clampedPosition;
                         }
                         if (this.ctrlBar.gameObject.transform.position.x < this.barXZero - 20f)
                         {
-                            Vector3 position5 = this.ctrlBar.gameObject.transform.position;
-                            position5.x = this.barXZero - 20f;
-                            this.ctrlBar.gameObject.transform.position = position5;
+                            Vector3 clampedPosition = this.ctrlBar.gameObject.transform.position;
+                            clampedPosition.x = this.barXZero - 20f;
+                            this.ctrlBar.gameObject.transform.position = clampedPosition;
                         }
                     }
                 }
@@ -315,29 +315,29 @@ public class FlyUICtrl : MonoBehaviour
         else
         {
             this.barState.x = 0f;
-            Vector3 position6 = this.ctrlBar.gameObject.transform.position;
+            Vector3 position = this.ctrlBar.gameObject.transform.position;
             // Return is gated on y only: once y is back at rest, x stops moving even if it is
             // still off-center.
-            if (position6.y != this.barZero)
+            if (position.y != this.barZero)
             {
-                if (position6.y > this.barZero)
+                if (position.y > this.barZero)
                 {
                     // Steps of deltaTime*200 stop at the rest point.
-                    position6.y = Mathf.Max(position6.y - Time.deltaTime * 200f, this.barZero);
+                    position.y = Mathf.Max(position.y - Time.deltaTime * 200f, this.barZero);
                 }
-                if (position6.y < this.barZero)
+                if (position.y < this.barZero)
                 {
-                    position6.y = Mathf.Min(position6.y + Time.deltaTime * 200f, this.barZero);
+                    position.y = Mathf.Min(position.y + Time.deltaTime * 200f, this.barZero);
                 }
-                if (position6.x > this.barXZero)
+                if (position.x > this.barXZero)
                 {
-                    position6.x = Mathf.Max(position6.x - Time.deltaTime * 200f, this.barXZero);
+                    position.x = Mathf.Max(position.x - Time.deltaTime * 200f, this.barXZero);
                 }
-                if (position6.x < this.barXZero)
+                if (position.x < this.barXZero)
                 {
-                    position6.x = Mathf.Min(position6.x + Time.deltaTime * 200f, this.barXZero);
+                    position.x = Mathf.Min(position.x + Time.deltaTime * 200f, this.barXZero);
                 }
-                this.ctrlBar.gameObject.transform.position = position6;
+                this.ctrlBar.gameObject.transform.position = position;
             }
         }
     }

@@ -43,10 +43,10 @@ public class GameData : MonoBehaviour
         // Level 1 is always marked unlocked on every load.
         PlayerPrefs.SetInt("level" + 1, 1);
         // Settings are stored as bool.ToString text, so anything other than "True" reads as off.
-        string text = PlayerPrefs.GetString("GameMusic", "True");
-        string text2 = PlayerPrefs.GetString("GameSound", "True");
+        string musicSetting = PlayerPrefs.GetString("GameMusic", "True");
+        string soundSetting = PlayerPrefs.GetString("GameSound", "True");
 
-        if (text == "True")
+        if (musicSetting == "True")
         {
             isMusicOn = true;
         }
@@ -54,7 +54,7 @@ public class GameData : MonoBehaviour
         {
             isMusicOn = false;
         }
-        if (text2 == "True")
+        if (soundSetting == "True")
         {
             isSoundOn = true;
         }
@@ -69,12 +69,12 @@ public class GameData : MonoBehaviour
         Debug.Log(isMusicOn.ToString());
         PlayerPrefs.SetString("GameMusic", isMusicOn.ToString());
         PlayerPrefs.SetString("GameSound", isSoundOn.ToString());
-        int num = 0;
+        int allstars = 0;
 
         for (int i = 1; i <= totalLevel; i++)
         {
-            num += PlayerPrefs.GetInt("levelstars" + i, 0);
+            allstars += PlayerPrefs.GetInt("levelstars" + i, 0);
         }
-        PlayerPrefs.SetInt("allstars", num);
+        PlayerPrefs.SetInt("allstars", allstars);
     }
 }

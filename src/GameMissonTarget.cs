@@ -94,17 +94,17 @@ public class GameMissonTarget : MonoBehaviour
             // isRendering and the frame keep their last values.
             if (this.currentDistance > this.flyPointMinDistance && this.currentDistance < this.flyPointMaxDistance)
             {
-                int num = 0;
+                int visibleCount = 0;
                 for (int i = 0; i < this.looklist.Length; i++)
                 {
                     if (this.looklist[i].isVisible)
                     {
-                        num++;
+                        visibleCount++;
                     }
                 }
                 // All LookObj points must be visible at once; an empty looklist counts as fully
                 // visible.
-                if (num == this.looklist.Length)
+                if (visibleCount == this.looklist.Length)
                 {
                     this.isRendering = true;
                 }

@@ -50,19 +50,19 @@ public class HightGraduation : MonoBehaviour
     /// </summary>
     private tk2dTextMesh ReturnNumber(string num, Vector3 localpoint)
     {
-        tk2dTextMesh tk2dTextMesh = ((GameObject)Instantiate(this.numberMesh)).GetComponent<tk2dTextMesh>();
-        tk2dTextMesh.gameObject.transform.parent = this.numberParent.transform;
+        tk2dTextMesh textMesh = ((GameObject)Instantiate(this.numberMesh)).GetComponent<tk2dTextMesh>();
+        textMesh.gameObject.transform.parent = this.numberParent.transform;
         if (int.Parse(num) < 0)
         {
-            tk2dTextMesh.color = new Color(1f, 0f, 0f, 1f);
+            textMesh.color = new Color(1f, 0f, 0f, 1f);
         }
         else
         {
-            tk2dTextMesh.color = new Color(0f, 1f, 0f, 1f);
+            textMesh.color = new Color(0f, 1f, 0f, 1f);
         }
-        tk2dTextMesh.text = num;
-        tk2dTextMesh.Commit();
-        tk2dTextMesh.gameObject.transform.localPosition = localpoint;
-        return tk2dTextMesh;
+        textMesh.text = num;
+        textMesh.Commit();
+        textMesh.gameObject.transform.localPosition = localpoint;
+        return textMesh;
     }
 }

@@ -25,12 +25,12 @@ public class SceneCtrl : MonoBehaviour {
 
 	
 		for (int i = 0; i < list.Length; i++) {
-			GameObject acode = GameObject.Instantiate( list[i]) as GameObject;
-			acode.name = list[i].name;
+			GameObject page = GameObject.Instantiate( list[i]) as GameObject;
+			page.name = list[i].name;
 			// y 10000 is the parking spot for hidden pages; ChangeIsOver sends the outgoing page
 			// back here.
-			acode.transform.position = new Vector3 (0,10000,0);
-			iTween.Init (acode);
+			page.transform.position = new Vector3 (0,10000,0);
+			iTween.Init (page);
 				
 		}
 		if (GameObject.Find (fristPageName)) {
@@ -61,36 +61,36 @@ public class SceneCtrl : MonoBehaviour {
 		}
 		if (GameObject.Find(page))
 		{
-			GameObject new1 = GameObject.Find(page);
-			iTween.Init(new1);
+			GameObject newPage = GameObject.Find(page);
+			iTween.Init(newPage);
 			// The new page starts on the named side and the old one leaves to the opposite side,
 			// e.g. "left": new from x -800, old to x 800.
 			if (type == "up")
 			{
-				new1.transform.position = new Vector3(0f,480f,0f);
+				newPage.transform.position = new Vector3(0f,480f,0f);
 				iTween.MoveTo(nowPage,iTween.Hash("position",new Vector3(0f,-480f,0f),"time",time,"easeType",easetype));
 			}
 			if (type == "down")
 			{
-				new1.transform.position = new Vector3(0f,-480f,0f);
+				newPage.transform.position = new Vector3(0f,-480f,0f);
 				iTween.MoveTo(nowPage,iTween.Hash("position",new Vector3(0f,480f,0f),"time",time,"easeType",easetype));
 			}
 			if (type == "left")
 			{
-				new1.transform.position = new Vector3(-800f,0f,0f);
+				newPage.transform.position = new Vector3(-800f,0f,0f);
 				iTween.MoveTo(nowPage,iTween.Hash("position",new Vector3(800f,0f,0f),"time",time,"easeType",easetype));
 			}
 			if (type == "right")
 			{
-				new1.transform.position = new Vector3(800f,0f,0f);
+				newPage.transform.position = new Vector3(800f,0f,0f);
 				iTween.MoveTo(nowPage,iTween.Hash("position",new Vector3(-800f,0f,0f),"time",time,"easeType",easetype));
 			}
-			iTween.MoveTo(new1,iTween.Hash("position",new Vector3(0f,0f,0f),"time",time,"easeType",easetype));
+			iTween.MoveTo(newPage,iTween.Hash("position",new Vector3(0f,0f,0f),"time",time,"easeType",easetype));
 			// This zero-length move is only a timer that calls ChangeIsOver once the slide time
 			// has passed.
 			iTween.MoveTo(gameObject,iTween.Hash("delay",time,"time",0,"oncomplete","ChangeIsOver"));
 			oldPage = nowPage;
-			nowPage = new1;
+			nowPage = newPage;
 			changeOver = false;
 		}
 		else

@@ -111,19 +111,19 @@ public class WinMenu : MonoBehaviour
 		
 		GameObject.Find("GamePlane").GetComponent<plane>().Stop();
 		
-		MissionCtrl temp = GameObject.Find("a_Mission").GetComponent<MissionCtrl>();
+		MissionCtrl missionCtrl = GameObject.Find("a_Mission").GetComponent<MissionCtrl>();
 		
 		// More time earns more stars: time >= jin gives 3, >= yin 2, >= tong 1, else 0. This order
 		// relies on jin >= yin >= tong.
-		if (temp.time >= temp.jin)
+		if (missionCtrl.time >= missionCtrl.jin)
 		{
 			winlevel = 3;
 		}
-		else if (temp.time >= temp.yin)
+		else if (missionCtrl.time >= missionCtrl.yin)
 		{
 			winlevel = 2;
 		}
-		else if (temp.time >= temp.tong)
+		else if (missionCtrl.time >= missionCtrl.tong)
 		{
 			winlevel = 1;
 		}

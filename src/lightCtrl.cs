@@ -12,7 +12,7 @@ public class lightCtrl : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Vector3 temp = transform.localPosition;
+		Vector3 position = transform.localPosition;
 		
 		// Step grows with the plane's flySpeed, capped at 2000. Past end the strip wraps to start.
 		float speed = Time.deltaTime *(Speed * GameObject.Find("GamePlane").GetComponent<plane>().flySpeed);
@@ -21,12 +21,12 @@ public class lightCtrl : MonoBehaviour {
 			speed = 2000;
 		}
 		
-		temp.x += speed;
-		if (temp.x > end)
+		position.x += speed;
+		if (position.x > end)
 		{
-			temp.x = start;
+			position.x = start;
 		}
-		transform.localPosition = temp;
+		transform.localPosition = position;
 		
 	}
 }

@@ -46,8 +46,7 @@ public class ImageSpriteSearch : MonoBehaviour
         List<Image> imageList = new List<Image>();
 
         // FindObjectsOfType returns only active objects, so inactive images are never listed.
-        Object[] allObject = GameObject.FindObjectsOfType<Image>();
-        imageList.AddRange((Image[])allObject);
+        imageList.AddRange(GameObject.FindObjectsOfType<Image>());
 
         return imageList;
     }

@@ -308,9 +308,6 @@ public partial class plane : MonoBehaviour {
         dirVector.x = flyYangleSpeed * joy.position.y;
         dirVector.y = -flyXangleSpeed* joy.position.x;
 
-        bool isstopangle = false;
-
-        float oldx = dirVector.x;
         // Once rolled past about 70 degrees toward the stick side (260 to 290 for the other side),
         // pitch torque is replaced by a fixed -350.
         if (dirVector.y > 0)
@@ -318,7 +315,6 @@ public partial class plane : MonoBehaviour {
             if (gameObject.transform.localEulerAngles.z > 70 && gameObject.transform.localEulerAngles.z < 120)
             {
                 dirVector.x = -350;
-                isstopangle = true;
             }
         }
         if (dirVector.y < 0)
@@ -326,7 +322,6 @@ public partial class plane : MonoBehaviour {
             if (gameObject.transform.localEulerAngles.z > 260 && gameObject.transform.localEulerAngles.z < 290)
             {
                 dirVector.x = -350;
-                isstopangle = true;
             }
         }
         

@@ -38,9 +38,8 @@ public class WinMenu : MonoBehaviour
         nextLevelButton.enabled = false;
 
 
-		// Same as nowLevel == totalLevel: the last level returns to GameStart instead of loading
-		// another.
-		if (GameData.nowLevel + 1 == GameData.totalLevel + 1)
+		// The last level returns to GameStart instead of loading another.
+		if (GameData.nowLevel == GameData.totalLevel)
 		{
 			Loading.LoadScene("GameStart", LoadingType.Normal, null, 0.5f, true);
 		}

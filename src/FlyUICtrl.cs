@@ -52,24 +52,24 @@ public class FlyUICtrl : MonoBehaviour
         // measured from these two values.
         this.barZero = this.ctrlBar.gameObject.transform.position.y;
         this.barXZero = this.ctrlBar.gameObject.transform.position.x;
-        this.ctrlBar.ButtonDownEvent += new tk2dButton.ButtonHandlerDelegate(this.OnBarDown);
-        this.ctrlBar.ButtonUpEvent += new tk2dButton.ButtonHandlerDelegate(this.OnBarUp);
+        this.ctrlBar.ButtonDownEvent += this.OnBarDown;
+        this.ctrlBar.ButtonUpEvent += this.OnBarUp;
         // Releasing either throttle button sets barState.y back to 0, so throttle is only applied
         // while a button is held.
-        this.downbutton.ButtonUpEvent += new tk2dButton.ButtonHandlerDelegate(this.UpPower);
-        this.upbutton.ButtonUpEvent += new tk2dButton.ButtonHandlerDelegate(this.UpPower);
-        this.downbutton.ButtonDownEvent += new tk2dButton.ButtonHandlerDelegate(this.DowndPower);
-        this.upbutton.ButtonDownEvent += new tk2dButton.ButtonHandlerDelegate(this.DownuPower);
-        this.photebutton.ButtonPressedEvent += new tk2dButton.ButtonHandlerDelegate(this.OnPhoto);
+        this.downbutton.ButtonUpEvent += this.UpPower;
+        this.upbutton.ButtonUpEvent += this.UpPower;
+        this.downbutton.ButtonDownEvent += this.DowndPower;
+        this.upbutton.ButtonDownEvent += this.DownuPower;
+        this.photebutton.ButtonPressedEvent += this.OnPhoto;
         // Destroy takes effect at the end of the frame, so the remaining handlers below are still
         // attached before the object goes away.
         if (this.istest)
         {
             UnityEngine.Object.Destroy(base.gameObject);
         }
-        this.viewButton.ButtonPressedEvent += new tk2dButton.ButtonHandlerDelegate(this.OnViewChange);
-        this.menuButton.ButtonPressedEvent += new tk2dButton.ButtonHandlerDelegate(this.OnMenu);
-        this.planeResetButton.ButtonPressedEvent += new tk2dButton.ButtonHandlerDelegate(this.OnResetPlane);
+        this.viewButton.ButtonPressedEvent += this.OnViewChange;
+        this.menuButton.ButtonPressedEvent += this.OnMenu;
+        this.planeResetButton.ButtonPressedEvent += this.OnResetPlane;
 
 
         UITween.HideTween("HouseAdPause");
@@ -80,7 +80,7 @@ public class FlyUICtrl : MonoBehaviour
     private void OnPhoto(tk2dButton evt)
     {
         this.flash.FlashImage();
-        SoundEffect.PlayEffect("ps_photo", 1f, 1f, 0uL);
+        SoundEffect.PlayEffect("ps_photo", 1f, 1f, 0);
 
         // Taking the photo only completes a FlyPoint target; the frame is moved far below the
         // scene and the target marked done.

@@ -209,7 +209,7 @@ public class GameMissonTarget : MonoBehaviour
 						1
 					}));
                 GameMissonTarget.pitch += 0.1f;
-                SoundEffect.PlayEffect("ps_Bell", 1f, GameMissonTarget.pitch, 0uL);
+                SoundEffect.PlayEffect("ps_Bell", 1f, GameMissonTarget.pitch, 0);
                 this.isOver = true;
             }
         }

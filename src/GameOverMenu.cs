@@ -15,7 +15,7 @@ public class GameOverMenu : MonoBehaviour
     {
         // Hidden by zero scale so the object stays active and its button remains wired.
         base.transform.localScale = new Vector3(0f, 0f, 0f);
-        this.reTryButton.ButtonPressedEvent += new tk2dButton.ButtonHandlerDelegate(this.OnRetry);
+        this.reTryButton.ButtonPressedEvent += this.OnRetry;
     }
 
     private void OnRetry(tk2dButton evt)
@@ -55,7 +55,7 @@ public class GameOverMenu : MonoBehaviour
         {
             Debug.Log("插入广告 Error");
         }
-        SoundEffect.PlayEffect("ps_Lose", 1f, 1f, 0uL);
+        SoundEffect.PlayEffect("ps_Lose", 1f, 1f, 0);
         Debug.Log(" On Show Over menu Stop ");
         GameData.isStop = true;
         GameObject.Find("GamePlane").GetComponent<plane>().Stop();

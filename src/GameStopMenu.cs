@@ -13,8 +13,8 @@ public class GameStopMenu : MonoBehaviour
     private void Start()
     {
         this.Hide();
-        this.continueButton.ButtonPressedEvent += new tk2dButton.ButtonHandlerDelegate(this.OnContinue);
-        this.retryButton.ButtonPressedEvent += new tk2dButton.ButtonHandlerDelegate(this.OnRetry);
+        this.continueButton.ButtonPressedEvent += this.OnContinue;
+        this.retryButton.ButtonPressedEvent += this.OnRetry;
     }
 
     /// <summary>
